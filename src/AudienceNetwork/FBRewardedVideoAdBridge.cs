@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace AudienceNetwork
+{
+    public delegate void FBRewardedVideoAdBridgeCallback();
+    public delegate void FBRewardedVideoAdBridgeErrorCallback(string error);
+
+    internal delegate void FBRewardedVideoAdBridgeExternalCallback(int uniqueId);
+    internal delegate void FBRewardedVideoAdBridgeErrorExternalCallback(int uniqueId, string error);
+}
