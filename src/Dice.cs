@@ -432,7 +432,7 @@ public class Dice : MonoBehaviour
         {
             pm[i].transform.GetChild(0).gameObject.SetActive(true);
         }
-        if (selectedResult == SideResults.one)
+        if (selectedResult == SideResults.G1)
         {
             j = 1;
         }
@@ -478,7 +478,7 @@ public class Dice : MonoBehaviour
             Debug.LogError(pm[i].count + i);
             // This uses the same face-to-steps mapping as j above. If the faces change, both
             // chains must change together.
-            if (selectedResult == SideResults.one)
+            if (selectedResult == SideResults.G1)
             {
                 pm[i].Move(1);
             }
