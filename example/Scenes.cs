@@ -159,7 +159,7 @@ public static class Scenes
         clips.Bind("U", "MoveUp1");
         foreach (var head in SnakeHeads) clips.Bind(head.ToString(), "snakeanimover");
         foreach (var foot in LadderFeet) clips.Bind(foot.ToString(), "Ladderanimover");
-        Add<SpriteRenderer>("token" + (seat + 1), token, false).sprite = icon;
+        Add<SpriteRenderer>("playerhead" + seat, token, false).sprite = icon;
         return walker;
     }
 
@@ -167,8 +167,8 @@ public static class Scenes
     {
         var panel = Obj(name, parent, false);
         var settings = panel.AddComponent<onEnableSetting>();
-        Add<Text>(name + "title", panel).text = "Settings";
-        Add<Image>(name + "sound", panel);
+        Add<Text>("title", panel).text = "Settings";
+        Add<Image>("soundimg", panel);
         settings.onoff = new[] { Sprite("muted"), Sprite("soundon") };
         settings.adobjprefab = GameObject.Prefab("adobj");
         return panel;

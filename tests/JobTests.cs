@@ -44,10 +44,10 @@ public class JobTests : Play
         Assert.Same(music, Find<AudioManager>());
         Do("settinstart.SetActive true", "onEnableSetting.soundbuttonpressed");
         Assert.False(music.BgSource.enabled || music.movementsource.enabled);
-        Assert.Equal("muted", Named<Image>("settinstartsound").sprite.name);
+        Assert.Equal("muted", Find<onEnableSetting>().soundimg.sprite.name);
         Do("onEnableSetting.soundbuttonpressed");
         Assert.True(music.BgSource.enabled && music.movementsource.enabled);
-        Assert.Equal("soundon", Named<Image>("settinstartsound").sprite.name);
+        Assert.Equal("soundon", Find<onEnableSetting>().soundimg.sprite.name);
     }
 
     [Fact]
@@ -56,7 +56,7 @@ public class JobTests : Play
         Menu();
         InGameData.ismusicoff = true;
         Do("settinselect.SetActive true");
-        Assert.Equal("muted", Named<Image>("settinselectsound").sprite.name);
+        Assert.Equal("muted", Find<onEnableSetting>().soundimg.sprite.name);
         Assert.NotNull(GameObject.Find("adobj(Clone)"));
         Do("settinselect.SetActive false");
         Assert.Null(GameObject.Find("adobj(Clone)"));
@@ -123,7 +123,7 @@ public class JobTests : Play
     {
         Board(0);
         Assert.Contains(Engine.ActiveSceneIndex, new[] { 5, 9, 13, 17, 21 });
-        Assert.Equal("computer", Named<SpriteRenderer>("token2").sprite.name);
+        Assert.Equal("computer", Named<SpriteRenderer>("playerhead1").sprite.name);
         Roll(1);
         Assert.True(Token(2).timetomyplayermove);
         Assert.Equal(0, Marker());
@@ -138,7 +138,7 @@ public class JobTests : Play
         Roll(6);
         Roll(2);
         Assert.Equal(2, Token(1).count);
-        Assert.True(Named("token1").activeSelf);
+        Assert.True(Named("playerhead0").activeSelf);
         Near(Scenes.Square(2), Token(1).transform.position);
         Assert.Equal(0, Token(2).count);
         Assert.Equal(1, Marker());

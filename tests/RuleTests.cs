@@ -52,7 +52,7 @@ public class RuleTests : Play
         Roll(6);
         Assert.Equal(0, Token(1).count);
         Assert.False(Token(1).timetomyplayermove);
-        Assert.False(Named("token1").activeSelf);
+        Assert.False(Named("playerhead0").activeSelf);
         Roll(1);
         Assert.Equal(0, Token(1).count);
         Roll(1);
