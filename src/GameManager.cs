@@ -392,15 +392,14 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// _turn is the value after it has been incremented. A value of playercount+1 means the turn
-    /// wrapped around to player 1. Because the check uses InGameData.playercount, a value of 3 in
-    /// computer mode is caught by this first branch.
+    /// _turn is the value after it has been incremented. A value of playermodule+1 means the turn
+    /// wrapped around to player 1, so a value of 3 in computer mode is caught by this first branch.
     /// </summary>
     public void PlayerTurn(int _turn)
     {
        
         ResetPlayerTurnImage();
-        if (_turn == (InGameData.playercount + 1))
+        if (_turn == (playermodule + 1))
         {
             playerturnImage[0].sprite = img[1];
         }

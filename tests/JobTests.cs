@@ -127,6 +127,11 @@ public class JobTests : Play
         Roll(1);
         Assert.True(Token(2).timetomyplayermove);
         Assert.Equal(0, Marker());
+
+        // Still in computer mode, a 3-player board seats two: after the computer, seat 0 again.
+        Do("key Escape", "PanelHandler.SetPlayerCoubt 3", "PanelHandler.SetPlayersName");
+        Roll(6);
+        Assert.Equal(0, Marker());
     }
 
     [Fact]
