@@ -273,6 +273,9 @@ public class Dice : MonoBehaviour
 
         pm[_two].transform.GetChild(0).transform.localPosition = Vector3.zero;
         pm[_two].transform.GetChild(0).transform.localScale = new Vector3(1, 1, 1);
+
+        pm[_three].transform.GetChild(0).transform.localPosition = Vector3.zero;
+        pm[_three].transform.GetChild(0).transform.localScale = new Vector3(1, 1, 1);
     }
 
 
