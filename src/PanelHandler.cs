@@ -348,7 +348,7 @@ public class PanelHandler : MonoBehaviour {
 
 
     /// <summary>
-    /// _count is a 1-based player number, so its highlight index is _count-1.
+    /// _count is a 1-based player number. That player's own icon is highlighted.
     /// </summary>
     public void SetPlaterPickUpCount(int _count)
     {
@@ -356,9 +356,10 @@ public class PanelHandler : MonoBehaviour {
         ad.playtap();
         SetAlphaOfButtonstoZero();
         InGameData.currentactiveplayerpickup = _count;
-        Color dimColor = scrollimageicon[_count-1].color;
+        int mychar = new[] { InGameData.player1char, InGameData.player2char, InGameData.player3char, InGameData.player4char }[_count-1];
+        Color dimColor = scrollimageicon[mychar].color;
         dimColor.a = 1;
-        scrollimageicon[_count-1].color = dimColor;
+        scrollimageicon[mychar].color = dimColor;
         OfftheInteraction(_count);
     }
 
