@@ -325,6 +325,9 @@ public class GameManager : MonoBehaviour
         {
             playermodule = 2;
 
+            playerhead[0].sprite = Character[InGameData.player1char];
+            playerheadimg[0].sprite = Character[InGameData.player1char];
+            playername[0].text = InGameData.player1name;
             playerhead[1].sprite = Character[10];//computer player icon
             playerheadimg[1].sprite = Character[10];//computer player icon
 
