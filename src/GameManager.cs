@@ -86,7 +86,7 @@ public class GameManager : MonoBehaviour
             playerfield[3].SetActive(false);
         }
 
-        if (InGameData.playercount == 2)
+        if (playermodule == 2)
         {
             if (!winnerlist.Contains(1))
             {
@@ -101,7 +101,7 @@ public class GameManager : MonoBehaviour
             playerfield[3].SetActive(false);
         }
 
-        if (InGameData.playercount == 3)
+        if (playermodule == 3)
         {
             if (!winnerlist.Contains(1))
             {
@@ -122,7 +122,7 @@ public class GameManager : MonoBehaviour
         }
 
 
-        if (InGameData.playercount == 4)
+        if (playermodule == 4)
         {
 
             if (!winnerlist.Contains(1))
@@ -533,7 +533,7 @@ public class GameManager : MonoBehaviour
         {
             playercount = 1;
         }
-        if (InGameData.playercount == 4)
+        if (playermodule == 4)
         {
             // Three of the four players at exactly 100 ends the game. The remaining player becomes
             // the loser.
@@ -557,7 +557,7 @@ public class GameManager : MonoBehaviour
                 }
             }
         }
-        if (InGameData.playercount == 3)
+        if (playermodule == 3)
         {
 
             // With three players, the game ends when any two have finished.
@@ -582,7 +582,7 @@ public class GameManager : MonoBehaviour
             }
 
         }
-        if (InGameData.playercount == 2)
+        if (playermodule == 2)
         {
             // With two players, the first one to finish ends the game straight away.
             if (pm[0].count >= 100 || pm[1].count >= 100)

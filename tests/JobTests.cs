@@ -132,6 +132,10 @@ public class JobTests : Play
         Do("key Escape", "PanelHandler.SetPlayerCoubt 3", "PanelHandler.SetPlayersName");
         Roll(6);
         Assert.Equal(0, Marker());
+        Place(1, 94);
+        Roll(6);
+        Assert.True(Named("winner").activeSelf);
+        Assert.False(Named("playerfield2").activeSelf);
     }
 
     [Fact]
