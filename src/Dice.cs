@@ -254,28 +254,28 @@ public class Dice : MonoBehaviour
     {
         Debug.Log(_one+ "   "+_two);
         pm[_one].transform.GetChild(0).transform.localPosition = Vector3.zero;
-        pm[_one].transform.GetChild(0).transform.localScale = new Vector3(1, 1, 1);
+        pm[_one].transform.GetChild(0).transform.localScale = Vector3.one;
 
         pm[_two].transform.GetChild(0).transform.localPosition = Vector3.zero;
-        pm[_two].transform.GetChild(0).transform.localScale = new Vector3(1, 1, 1);
+        pm[_two].transform.GetChild(0).transform.localScale = Vector3.one;
 
     }
     public void undercheck1(int _one)
     {
         Debug.Log(_one);
         pm[_one].transform.GetChild(0).transform.localPosition = Vector3.zero;
-        pm[_one].transform.GetChild(0).transform.localScale = new Vector3(1, 1, 1);
+        pm[_one].transform.GetChild(0).transform.localScale = Vector3.one;
     }
     public void undercheck3(int _one,int _two,int _three)
     {
         pm[_one].transform.GetChild(0).transform.localPosition = Vector3.zero;
-        pm[_one].transform.GetChild(0).transform.localScale = new Vector3(1, 1, 1);
+        pm[_one].transform.GetChild(0).transform.localScale = Vector3.one;
 
         pm[_two].transform.GetChild(0).transform.localPosition = Vector3.zero;
-        pm[_two].transform.GetChild(0).transform.localScale = new Vector3(1, 1, 1);
+        pm[_two].transform.GetChild(0).transform.localScale = Vector3.one;
 
         pm[_three].transform.GetChild(0).transform.localPosition = Vector3.zero;
-        pm[_three].transform.GetChild(0).transform.localScale = new Vector3(1, 1, 1);
+        pm[_three].transform.GetChild(0).transform.localScale = Vector3.one;
     }
 
 
@@ -300,7 +300,7 @@ public class Dice : MonoBehaviour
             if (i == 0)
             {
                 pm[0].transform.GetChild(0).transform.localPosition = Vector3.zero;
-                pm[0].transform.GetChild(0).transform.localScale = new Vector3(1, 1, 1);
+                pm[0].transform.GetChild(0).transform.localScale = Vector3.one;
                 // If the two remaining tokens still share a square, they keep their stacked
                 // layout.
                 if (pm[1].count != pm[2].count)
@@ -311,7 +311,7 @@ public class Dice : MonoBehaviour
             else if (i == 1)
             {
                 pm[1].transform.GetChild(0).transform.localPosition = Vector3.zero;
-                pm[1].transform.GetChild(0).transform.localScale = new Vector3(1, 1, 1);
+                pm[1].transform.GetChild(0).transform.localScale = Vector3.one;
                 if (pm[0].count != pm[2].count)
                 {
                     undercheck(0, 2);
@@ -320,7 +320,7 @@ public class Dice : MonoBehaviour
             else if (i == 2)
             {
                 pm[i].transform.GetChild(0).transform.localPosition = Vector3.zero;
-                pm[i].transform.GetChild(0).transform.localScale = new Vector3(1, 1, 1);
+                pm[i].transform.GetChild(0).transform.localScale = Vector3.one;
                 if (pm[0].count != pm[1].count)
                 {
                     undercheck(0, 1);
@@ -333,7 +333,7 @@ public class Dice : MonoBehaviour
             if (i == 0)
             {
                 pm[0].transform.GetChild(0).transform.localPosition = Vector3.zero;
-                pm[0].transform.GetChild(0).transform.localScale = new Vector3(1, 1, 1);
+                pm[0].transform.GetChild(0).transform.localScale = Vector3.one;
 
                 // Of the three remaining tokens, all distinct means all three are reset. If
                 // exactly two still share a square, only the odd one out is reset. If all three
@@ -361,7 +361,7 @@ public class Dice : MonoBehaviour
             else if (i == 1)
             {
                 pm[1].transform.GetChild(0).transform.localPosition = Vector3.zero;
-                pm[1].transform.GetChild(0).transform.localScale = new Vector3(1, 1, 1);
+                pm[1].transform.GetChild(0).transform.localScale = Vector3.one;
                 if (pm[0].count != pm[2].count && pm[2].count != pm[3].count && pm[0].count != pm[3].count)
                 {
                     undercheck1(0);
@@ -385,7 +385,7 @@ public class Dice : MonoBehaviour
             else if (i == 2)
             {
                 pm[2].transform.GetChild(0).transform.localPosition = Vector3.zero;
-                pm[2].transform.GetChild(0).transform.localScale = new Vector3(1, 1, 1);
+                pm[2].transform.GetChild(0).transform.localScale = Vector3.one;
                 if (pm[1].count != pm[0].count && pm[0].count != pm[3].count && pm[1].count != pm[3].count)
                 {
                     undercheck1(1);
@@ -409,7 +409,7 @@ public class Dice : MonoBehaviour
             else if (i == 3)
             {
                 pm[3].transform.GetChild(0).transform.localPosition = Vector3.zero;
-                pm[3].transform.GetChild(0).transform.localScale = new Vector3(1, 1, 1);
+                pm[3].transform.GetChild(0).transform.localScale = Vector3.one;
                 if (pm[1].count != pm[2].count && pm[2].count != pm[0].count && pm[0].count != pm[1].count)
                 {
                     undercheck1(1);
