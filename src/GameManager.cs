@@ -550,7 +550,7 @@ public class GameManager : MonoBehaviour
             else
             {
                 Debug.LogError(playercount - 1);
-                if (pm[(playercount - 1)].count >= 100)
+                if (pm[playercount - 1].count >= 100)
                 {
                  
                     SetPlayerTurnImage();
@@ -574,7 +574,7 @@ public class GameManager : MonoBehaviour
             else
             {
 
-                if (pm[(playercount - 1)].count >= 100)
+                if (pm[playercount - 1].count >= 100)
                 {
              
                     SetPlayerTurnImage();
@@ -619,7 +619,7 @@ public class GameManager : MonoBehaviour
             if (Drb.velocity.magnitude <= 0)
             {
                 isthrowed = false;
-                dice.MovePlayer((playercount - 1));
+                dice.MovePlayer(playercount - 1);
             }
         }
     }
