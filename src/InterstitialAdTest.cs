@@ -23,7 +23,7 @@ public class InterstitialAdTest : MonoBehaviour
     {
         isLoaded = false;
         interstitialAd = new InterstitialAd(placementId);
-        interstitialAd.InterstitialAdDidLoad = (FBInterstitialAdBridgeCallback)delegate ()
+        interstitialAd.InterstitialAdDidLoad = delegate ()
         {
             isLoaded = true;
         };
