@@ -24,9 +24,9 @@ public class Dice : MonoBehaviour
     public float scalesize;
     /// <summary>
     /// Step count taken from the last face read in MovePlayer. If selectedResult matches none of
-    /// the six faces, j keeps its value from the previous call.
+    /// the six faces, steps keeps its value from the previous call.
     /// </summary>
-    int j;
+    int steps;
     public Vector3 positivex;
     public Vector3 negativex;
     public Vector3 positiveY;
@@ -437,31 +437,31 @@ public class Dice : MonoBehaviour
         }
         if (selectedResult == SideResults.G1)
         {
-            j = 1;
+            steps = 1;
         }
         else if (selectedResult == SideResults.G2)
         {
-            j = 2;
+            steps = 2;
         }
         else if (selectedResult == SideResults.G3)
         {
-            j = 3;
+            steps = 3;
         }
         else if (selectedResult == SideResults.G4)
         {
-            j = 4;
+            steps = 4;
         }
         else if (selectedResult == SideResults.G5)
         {
-            j = 5;
+            steps = 5;
         }
         else if (selectedResult == SideResults.G6)
         {
-            j = 6;
+            steps = 6;
         }
         // A roll that would pass square 100 costs the turn: Move(0) is called. For example, from
         // 97 a roll of 4 gives 101, so the token stays on 97.
-        if (pm[i].count + j > 100)
+        if (pm[i].count + steps > 100)
         {
             Debug.LogError(pm[i].count + i);
             pm[i].Move(0);
@@ -470,7 +470,7 @@ public class Dice : MonoBehaviour
         {
             // Landing exactly on 100 records a finish. For example, from 94 a roll of 6 does this.
             // The rank is recorded before Move runs.
-            if (pm[i].count + j == 100)
+            if (pm[i].count + steps == 100)
             {
                 FindObjectOfType<GameManager>().winnerlist.Add(pm[i].myplayer);
                 // myplayer is 1-based here, so player 1 uses playerranktext[0]. The rank shown is
@@ -479,7 +479,7 @@ public class Dice : MonoBehaviour
 
             }
             Debug.LogError(pm[i].count + i);
-            // This uses the same face-to-steps mapping as j above. If the faces change, both
+            // This uses the same face-to-steps mapping as steps above. If the faces change, both
             // chains must change together.
             if (selectedResult == SideResults.G1)
             {
