@@ -270,28 +270,28 @@ public class GameManager : MonoBehaviour
 
 
     /// <summary>
-    /// _no is the player number (1 to 4). _mode is the result slot that player's name and icon are
+    /// _no is the player number (1 to 4). _slot is the result slot that player's name and icon are
     /// written to.
     /// </summary>
-    public void Looser(int _no, int _mode)
+    public void Looser(int _no, int _slot)
     {
         switch (_no)
         {
             case 1:
-                winnwetext[_mode].text = InGameData.player1name;
-                winnerimage[_mode].sprite = Character[InGameData.player1char];
+                winnwetext[_slot].text = InGameData.player1name;
+                winnerimage[_slot].sprite = Character[InGameData.player1char];
                 break;
             case 2:
-                winnwetext[_mode].text = InGameData.player2name;
-                winnerimage[_mode].sprite = Character[InGameData.player2char];
+                winnwetext[_slot].text = InGameData.player2name;
+                winnerimage[_slot].sprite = Character[InGameData.player2char];
                 break;
             case 3:
-                winnwetext[_mode].text = InGameData.player3name;
-                winnerimage[_mode].sprite = Character[InGameData.player3char];
+                winnwetext[_slot].text = InGameData.player3name;
+                winnerimage[_slot].sprite = Character[InGameData.player3char];
                 break;
             case 4:
-                winnwetext[_mode].text = InGameData.player4name;
-                winnerimage[_mode].sprite = Character[InGameData.player4char];
+                winnwetext[_slot].text = InGameData.player4name;
+                winnerimage[_slot].sprite = Character[InGameData.player4char];
                 break;
 
         }
