@@ -267,12 +267,12 @@ public class PanelHandler : MonoBehaviour {
 
 
     //below method is to set computer mode on and go to load type
-    public void setcomputermodeon(bool _bool)
+    public void setcomputermodeon(bool _on)
     {
         InterstitialAdTest.instance.ShowInterstitial();
         ad.playtap();
         InGameData.playercount = 2;
-        InGameData.iscomputermode = _bool;
+        InGameData.iscomputermode = _on;
     }
     public void LoadLevel(int _SceneIndex)
     {
