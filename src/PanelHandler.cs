@@ -319,9 +319,9 @@ public class PanelHandler : MonoBehaviour {
     {
         InterstitialAdTest.instance.ShowInterstitial();
         SetAlphaOfButtonstoZero();
-        Color dimColor = scrollimageicon[_iconno].color;
-        dimColor.a =1;
-        scrollimageicon[_iconno].color = dimColor;
+        Color color = scrollimageicon[_iconno].color;
+        color.a =1;
+        scrollimageicon[_iconno].color = color;
   
 
        
@@ -357,9 +357,9 @@ public class PanelHandler : MonoBehaviour {
         SetAlphaOfButtonstoZero();
         InGameData.currentactiveplayerpickup = _count;
         int mychar = new[] { InGameData.player1char, InGameData.player2char, InGameData.player3char, InGameData.player4char }[_count-1];
-        Color dimColor = scrollimageicon[mychar].color;
-        dimColor.a = 1;
-        scrollimageicon[mychar].color = dimColor;
+        Color color = scrollimageicon[mychar].color;
+        color.a = 1;
+        scrollimageicon[mychar].color = color;
         OfftheInteraction(_count);
     }
 
@@ -383,9 +383,9 @@ public class PanelHandler : MonoBehaviour {
         for (int i = 0; i < scrollimageicon.Length; i++)
         {
             scrollimageicon[i].gameObject.GetComponent<Button>().interactable = true;
-            Color dimColor = scrollimageicon[i].transform.GetChild(0).GetComponent<Image>().color;
-            dimColor.a = 1;
-            scrollimageicon[i].transform.GetChild(0).GetComponent<Image>().color = dimColor;
+            Color color = scrollimageicon[i].transform.GetChild(0).GetComponent<Image>().color;
+            color.a = 1;
+            scrollimageicon[i].transform.GetChild(0).GetComponent<Image>().color = color;
         }
 
 
