@@ -21,7 +21,7 @@ public class GameManager : MonoBehaviour
 
     Dice dice;
 
-    private int playercount;
+    private int currentplayer;
 
     /// <summary>
     /// Indexed by player number minus one. Each count reaching 100 marks that player as finished.
@@ -299,13 +299,13 @@ public class GameManager : MonoBehaviour
 
 
     /// <summary>
-    /// playercount is the 1-based number of the player whose turn it is. It starts with player 1.
+    /// currentplayer is the 1-based number of the player whose turn it is. It starts with player 1.
     /// </summary>
     private void Start()
     {
         Drb = Dice.GetComponent<Rigidbody>();
         dice = Dice.GetComponent<Dice>();
-        playercount = 1;
+        currentplayer = 1;
 
         ad = FindObjectOfType<AudioManager>();
         if (SettingsStart == null)
@@ -511,7 +511,7 @@ public class GameManager : MonoBehaviour
 
         throwdice.interactable = true;
         dice.Reset();
-        Debug.Log(playercount);
+        Debug.Log(currentplayer);
     }
     /// <summary>
     /// Moves the turn to the next player. It ends the game once enough players have finished, and
@@ -521,17 +521,17 @@ public class GameManager : MonoBehaviour
     {
         FindObjectOfType<Dice>().CheckPlayersamepos();
       
-        playercount++;
+        currentplayer++;
     
        
-        PlayerTurn(playercount);
+        PlayerTurn(currentplayer);
 
 
         // The wrap is applied after PlayerTurn runs, which is why PlayerTurn also accepts
         // playermodule+1 as meaning player 1.
-        if (playercount > playermodule)
+        if (currentplayer > playermodule)
         {
-            playercount = 1;
+            currentplayer = 1;
         }
         if (playermodule == 4)
         {
@@ -549,8 +549,8 @@ public class GameManager : MonoBehaviour
             }
             else
             {
-                Debug.LogError(playercount - 1);
-                if (pm[playercount - 1].count >= 100)
+                Debug.LogError(currentplayer - 1);
+                if (pm[currentplayer - 1].count >= 100)
                 {
                  
                     SetPlayerTurnImage();
@@ -574,7 +574,7 @@ public class GameManager : MonoBehaviour
             else
             {
 
-                if (pm[playercount - 1].count >= 100)
+                if (pm[currentplayer - 1].count >= 100)
                 {
              
                     SetPlayerTurnImage();
@@ -598,9 +598,9 @@ public class GameManager : MonoBehaviour
 
         if (InGameData.iscomputermode == true)
         {
-            // In computer mode, an even playercount is seat 2, the computer, so its throw is
+            // In computer mode, an even currentplayer is seat 2, the computer, so its throw is
             // started automatically.
-            if (playercount % 2 == 0)
+            if (currentplayer % 2 == 0)
             {
                 ThrowButtonPressed();
             }
@@ -619,7 +619,7 @@ public class GameManager : MonoBehaviour
             if (Drb.velocity.magnitude <= 0)
             {
                 isthrowed = false;
-                dice.MovePlayer(playercount - 1);
+                dice.MovePlayer(currentplayer - 1);
             }
         }
     }
